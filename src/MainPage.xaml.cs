@@ -90,6 +90,8 @@ namespace GarmeZa
             replayButton.Click += new RoutedEventHandler(buttonover);
             //BGMが終了したとき
             this.bgm.MediaEnded += new RoutedEventHandler(bgmEnded);
+            //タイトルに戻ったとき
+            titleSceneFadeIn.Completed += new EventHandler(titleSceneFadeIn_Completed);
 
             balloonSet.Visibility = Visibility.Visible;
             mainFrame.Visibility = Visibility.Visible;
@@ -902,7 +904,6 @@ namespace GarmeZa
             logoFadeOut.Begin();
             logoFadeOut.Completed += new EventHandler(logoFadeOut_Completed);
             titleSceneFadeIn.Begin();
-            titleSceneFadeIn.Completed += new EventHandler(titleSceneFadeIn_Completed);
             nextButton.IsEnabled = false;
             prevButton.IsEnabled = false;
             replayButton.IsEnabled = false;

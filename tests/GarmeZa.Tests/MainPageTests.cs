@@ -150,6 +150,21 @@ namespace GarmeZa.Tests
         }
 
         [Fact]
+        public void TitleCanBeReachedAgainAfterASecondStart()
+        {
+            Press("startButton");
+            Press("titleButton");
+            Press("startButton");
+            Press("nextButton");
+            Press("titleButton");
+            Assert.True(Button("startButton").IsEnabled);
+            for (int page = 1; page <= 19; page++)
+            {
+                Assert.Equal(0, X("Page" + page));
+            }
+        }
+
+        [Fact]
         public void ReplayGoesBackToPageOne()
         {
             GoTo(19);
