@@ -92,6 +92,12 @@ namespace GarmeZa
             this.bgm.MediaEnded += new RoutedEventHandler(bgmEnded);
             //タイトルに戻ったとき
             titleSceneFadeIn.Completed += new EventHandler(titleSceneFadeIn_Completed);
+            titleSceneFadeOut.Completed += new EventHandler(titleSceneFadeOut_Completed);
+            logoFadeOut.Completed += new EventHandler(logoFadeOut_Completed);
+            // Narration for the page starts only once the balloon has faded in. See
+            // balloonfadein_Completed.
+            balloon1fadein.Completed += new EventHandler(balloonfadein_Completed);
+            balloon2fadein.Completed += new EventHandler(balloonfadein_Completed);
 
             balloonSet.Visibility = Visibility.Visible;
             mainFrame.Visibility = Visibility.Visible;
@@ -158,14 +164,10 @@ namespace GarmeZa
             if (bnum == 1)
             {
                 balloon1fadein.Begin();
-                // Narration for the page starts only once the balloon has faded in. See
-                // balloonfadein_Completed.
-                balloon1fadein.Completed += new EventHandler(balloonfadein_Completed);
             }
             else if (bnum == 2)
             {
                 balloon2fadein.Begin();
-                balloon2fadein.Completed += new EventHandler(balloonfadein_Completed);
             }
         }
 
@@ -445,6 +447,8 @@ namespace GarmeZa
             //終わったStoryboradは捨てる
             this.LayoutRoot.Resources.Remove("SlideIn" + num);
 
+            // Stopping the fade-out storyboards of this page's balloon and the next one's shows both
+            // again, as they were before this page was left.
             switch (num)
             {
                 // From page 1 there is no page before, so only the page two steps ahead is hidden.
@@ -452,6 +456,8 @@ namespace GarmeZa
                     pageAnimationStart(page1Animation);
                     balloonFadeIn(1);
                     page2Animation.Stop();
+                    balloon1Fadeout.Stop();
+                    balloon2Fadeout.Stop();
                     Page3.Visibility = Visibility.Collapsed;
                     balloon3.Visibility = Visibility.Collapsed;
                     break;
@@ -459,6 +465,8 @@ namespace GarmeZa
                     pageAnimationStart(page2Animation);
                     balloonFadeIn(1);
                     page3Animation.Stop();
+                    balloon2Fadeout.Stop();
+                    balloon3Fadeout.Stop();
                     Page4.Visibility = Visibility.Collapsed;
                     Page1.Visibility = Visibility.Visible;
                     balloon4.Visibility = Visibility.Collapsed;
@@ -468,6 +476,8 @@ namespace GarmeZa
                     pageAnimationStart(page3Animation);
                     balloonFadeIn(1);
                     page4Animation.Stop();
+                    balloon3Fadeout.Stop();
+                    balloon4Fadeout.Stop();
                     Page5.Visibility = Visibility.Collapsed;
                     Page2.Visibility = Visibility.Visible;
                     balloon5.Visibility = Visibility.Collapsed;
@@ -477,6 +487,8 @@ namespace GarmeZa
                     pageAnimationStart(page4Animation);
                     balloonFadeIn(2);
                     page5Animation.Stop();
+                    balloon4Fadeout.Stop();
+                    balloon5Fadeout.Stop();
                     Page6.Visibility = Visibility.Collapsed;
                     Page3.Visibility = Visibility.Visible;
                     balloon6.Visibility = Visibility.Collapsed;
@@ -486,6 +498,8 @@ namespace GarmeZa
                     pageAnimationStart(page5Animation);
                     balloonFadeIn(1);
                     page6Animation.Stop();
+                    balloon5Fadeout.Stop();
+                    balloon6Fadeout.Stop();
                     Page7.Visibility = Visibility.Collapsed;
                     Page4.Visibility = Visibility.Visible;
                     balloon7.Visibility = Visibility.Collapsed;
@@ -495,6 +509,8 @@ namespace GarmeZa
                     pageAnimationStart(page6Animation);
                     balloonFadeIn(2);
                     page7Animation.Stop();
+                    balloon6Fadeout.Stop();
+                    balloon7Fadeout.Stop();
                     Page8.Visibility = Visibility.Collapsed;
                     Page5.Visibility = Visibility.Visible;
                     balloon8.Visibility = Visibility.Collapsed;
@@ -504,6 +520,8 @@ namespace GarmeZa
                     pageAnimationStart(page7Animation);
                     balloonFadeIn(1);
                     page8Animation.Stop();
+                    balloon7Fadeout.Stop();
+                    balloon8Fadeout.Stop();
                     Page9.Visibility = Visibility.Collapsed;
                     Page6.Visibility = Visibility.Visible;
                     balloon9.Visibility = Visibility.Collapsed;
@@ -513,6 +531,8 @@ namespace GarmeZa
                     pageAnimationStart(page8Animation);
                     balloonFadeIn(2);
                     page9Animation.Stop();
+                    balloon8Fadeout.Stop();
+                    balloon9Fadeout.Stop();
                     Page10.Visibility = Visibility.Collapsed;
                     Page7.Visibility = Visibility.Visible;
                     balloon10.Visibility = Visibility.Collapsed;
@@ -522,6 +542,8 @@ namespace GarmeZa
                     pageAnimationStart(page9Animation);
                     balloonFadeIn(1);
                     page10Animation.Stop();
+                    balloon9Fadeout.Stop();
+                    balloon10Fadeout.Stop();
                     Page11.Visibility = Visibility.Collapsed;
                     Page8.Visibility = Visibility.Visible;
                     balloon11.Visibility = Visibility.Collapsed;
@@ -531,6 +553,8 @@ namespace GarmeZa
                     pageAnimationStart(page10Animation);
                     balloonFadeIn(2);
                     page11Animation.Stop();
+                    balloon10Fadeout.Stop();
+                    balloon11Fadeout.Stop();
                     Page12.Visibility = Visibility.Collapsed;
                     Page9.Visibility = Visibility.Visible;
                     balloon12.Visibility = Visibility.Collapsed;
@@ -540,6 +564,8 @@ namespace GarmeZa
                     pageAnimationStart(page11Animation);
                     balloonFadeIn(1);
                     page12Animation.Stop();
+                    balloon11Fadeout.Stop();
+                    balloon12Fadeout.Stop();
                     Page13.Visibility = Visibility.Collapsed;
                     Page10.Visibility = Visibility.Visible;
                     balloon13.Visibility = Visibility.Collapsed;
@@ -549,6 +575,8 @@ namespace GarmeZa
                     pageAnimationStart(page12Animation);
                     balloonFadeIn(2);
                     page13Animation.Stop();
+                    balloon12Fadeout.Stop();
+                    balloon13Fadeout.Stop();
                     Page14.Visibility = Visibility.Collapsed;
                     Page11.Visibility = Visibility.Visible;
                     balloon14.Visibility = Visibility.Collapsed;
@@ -558,6 +586,8 @@ namespace GarmeZa
                     pageAnimationStart(page13Animation);
                     balloonFadeIn(2);
                     page14Animation.Stop();
+                    balloon13Fadeout.Stop();
+                    balloon14Fadeout.Stop();
                     Page15.Visibility = Visibility.Collapsed;
                     Page12.Visibility = Visibility.Visible;
                     balloon15.Visibility = Visibility.Collapsed;
@@ -567,6 +597,8 @@ namespace GarmeZa
                     pageAnimationStart(page14Animation);
                     balloonFadeIn(1);
                     page15Animation.Stop();
+                    balloon14Fadeout.Stop();
+                    balloon15Fadeout.Stop();
                     Page16.Visibility = Visibility.Collapsed;
                     Page13.Visibility = Visibility.Visible;
                     balloon16.Visibility = Visibility.Collapsed;
@@ -576,6 +608,8 @@ namespace GarmeZa
                     pageAnimationStart(page15Animation);
                     balloonFadeIn(2);
                     page16Animation.Stop();
+                    balloon15Fadeout.Stop();
+                    balloon16Fadeout.Stop();
                     Page17.Visibility = Visibility.Collapsed;
                     Page14.Visibility = Visibility.Visible;
                     balloon17.Visibility = Visibility.Collapsed;
@@ -585,6 +619,8 @@ namespace GarmeZa
                     pageAnimationStart(page16Animation);
                     balloonFadeIn(1);
                     page17Animation.Stop();
+                    balloon16Fadeout.Stop();
+                    balloon17Fadeout.Stop();
                     Page18.Visibility = Visibility.Collapsed;
                     Page15.Visibility = Visibility.Visible;
                     balloon18.Visibility = Visibility.Collapsed;
@@ -595,6 +631,8 @@ namespace GarmeZa
                     pageAnimationStart(page17Animation);
                     balloonFadeIn(1);
                     page18Animation.Stop();
+                    balloon17Fadeout.Stop();
+                    balloon18Fadeout.Stop();
                     Page19.Visibility = Visibility.Collapsed;
                     Page16.Visibility = Visibility.Visible;
                     balloon16.Visibility = Visibility.Visible;
@@ -603,6 +641,7 @@ namespace GarmeZa
                     pageAnimationStart(page18Animation);
                     balloonFadeIn(2);
                     page19Animation.Stop();
+                    balloon18Fadeout.Stop();
                     Page17.Visibility = Visibility.Visible;
                     balloon17.Visibility = Visibility.Visible;
                     break;
@@ -613,6 +652,7 @@ namespace GarmeZa
         private void pageAnimationStart(Storyboard sbName)
         {
             sbName.Begin();
+            sbName.Completed -= new EventHandler(pageAnimation_Completed);
             sbName.Completed += new EventHandler(pageAnimation_Completed);
         }
 
@@ -721,6 +761,7 @@ namespace GarmeZa
             prevButton.IsEnabled = false;
             nextButton.IsEnabled = false;
             titleButton.IsEnabled = false;
+            replayButton.IsEnabled = false;
             nar001.Stop();
             nar002.Stop();
             nar003.Stop();
@@ -821,7 +862,6 @@ namespace GarmeZa
             // Reset before the title fades out, so titleSceneFadeOut_Completed begins page 1.
             num = 1;
             titleSceneFadeOut.Begin();
-            titleSceneFadeOut.Completed +=new EventHandler(titleSceneFadeOut_Completed);
         }
 
         //SNDO OFF
@@ -902,7 +942,6 @@ namespace GarmeZa
         {
             titleButton.IsEnabled = false;
             logoFadeOut.Begin();
-            logoFadeOut.Completed += new EventHandler(logoFadeOut_Completed);
             titleSceneFadeIn.Begin();
             nextButton.IsEnabled = false;
             prevButton.IsEnabled = false;
@@ -1023,6 +1062,22 @@ namespace GarmeZa
             balloon18Fadeout.Stop();
             balloon1.Visibility = Visibility.Visible;
             balloon2.Visibility = Visibility.Visible;
+            balloon3.Visibility = Visibility.Collapsed;
+            balloon4.Visibility = Visibility.Collapsed;
+            balloon5.Visibility = Visibility.Collapsed;
+            balloon6.Visibility = Visibility.Collapsed;
+            balloon7.Visibility = Visibility.Collapsed;
+            balloon8.Visibility = Visibility.Collapsed;
+            balloon9.Visibility = Visibility.Collapsed;
+            balloon10.Visibility = Visibility.Collapsed;
+            balloon11.Visibility = Visibility.Collapsed;
+            balloon12.Visibility = Visibility.Collapsed;
+            balloon13.Visibility = Visibility.Collapsed;
+            balloon14.Visibility = Visibility.Collapsed;
+            balloon15.Visibility = Visibility.Collapsed;
+            balloon16.Visibility = Visibility.Collapsed;
+            balloon17.Visibility = Visibility.Collapsed;
+            balloon18.Visibility = Visibility.Collapsed;
             Page1.Visibility = Visibility.Visible;
             Page2.Visibility = Visibility.Visible;
             Page3.Visibility = Visibility.Collapsed;
@@ -1083,7 +1138,11 @@ namespace GarmeZa
             replaySlideSb.Children.Add(replaySlideAnimation);
             this.LayoutRoot.Resources.Add("replaySlide" + pagenum, replaySlideSb);
             replaySlideSb.Begin();
-            replaySlideSb.Completed += new EventHandler(replaySlide_Completed);
+            // All slides end together, so only the last one starts page 1.
+            if (pagenum == maxNum)
+            {
+                replaySlideSb.Completed += new EventHandler(replaySlide_Completed);
+            }
         }
 
         //リプレイ開始
@@ -1115,6 +1174,7 @@ namespace GarmeZa
             nextButton.IsEnabled = false;
             prevButton.IsEnabled = false;
             replayButton.IsEnabled = false;
+            nar019.Stop();
             // Reset before the slides start, so the page 1 balloon and narration that start on
             // completion belong to page 1.
             num = 1;
@@ -1159,8 +1219,29 @@ namespace GarmeZa
             Page17.Visibility = Visibility.Collapsed;
             Page18.Visibility = Visibility.Collapsed;
             Page19.Visibility = Visibility.Collapsed;
+            // As on the return to the title, stopping the fade-out storyboards shows each balloon
+            // again, so balloon18, still visible from the last page, is hidden below.
+            balloon1Fadeout.Stop();
+            balloon2Fadeout.Stop();
+            balloon3Fadeout.Stop();
+            balloon4Fadeout.Stop();
+            balloon5Fadeout.Stop();
+            balloon6Fadeout.Stop();
+            balloon7Fadeout.Stop();
+            balloon8Fadeout.Stop();
+            balloon9Fadeout.Stop();
+            balloon10Fadeout.Stop();
+            balloon11Fadeout.Stop();
+            balloon12Fadeout.Stop();
+            balloon13Fadeout.Stop();
+            balloon14Fadeout.Stop();
+            balloon15Fadeout.Stop();
+            balloon16Fadeout.Stop();
+            balloon17Fadeout.Stop();
+            balloon18Fadeout.Stop();
             balloon1.Visibility = Visibility.Visible;
             balloon2.Visibility = Visibility.Visible;
+            balloon18.Visibility = Visibility.Collapsed;
             nextButton.IsEnabled = true;
             titleButton.IsEnabled = true;
             //スライドを開始

@@ -174,6 +174,10 @@ namespace GarmeZa.Tests
                 Assert.Equal(0, X("Page" + page));
                 Assert.Equal(page <= 2 ? Visibility.Visible : Visibility.Collapsed, Plugin.Find("Page" + page).Visibility);
             }
+            for (int balloon = 1; balloon <= 18; balloon++)
+            {
+                Assert.Equal(balloon <= 2 ? Visibility.Visible : Visibility.Collapsed, Plugin.Find("balloon" + balloon).Visibility);
+            }
             Assert.Equal(MediaElementState.Playing, Sound("nar001").CurrentState);
             Assert.True(Button("nextButton").IsEnabled);
         }
