@@ -649,11 +649,11 @@ namespace GarmeZa
         }
 
         //アニメーションの開始
-        private void pageAnimationStart(Storyboard sbName)
+        private void pageAnimationStart(Storyboard pageAnimation)
         {
-            sbName.Begin();
-            sbName.Completed -= new EventHandler(pageAnimation_Completed);
-            sbName.Completed += new EventHandler(pageAnimation_Completed);
+            pageAnimation.Begin();
+            pageAnimation.Completed -= new EventHandler(pageAnimation_Completed);
+            pageAnimation.Completed += new EventHandler(pageAnimation_Completed);
         }
 
         //アニメーション終了後
