@@ -150,7 +150,7 @@ namespace GarmeZa
         {
             // Rewinds to zero before replaying, so the music loops for as long as the page is
             // open.
-            bgm.Position = new TimeSpan(0L);
+            bgm.Position = TimeSpan.Zero;
             bgm.Play();
         }
 
